@@ -27,7 +27,7 @@ namespace TestGame.Tests
         {
             int frame = Colors.Count;
             if (frame == 0 || frame == 20)
-                Process.Start("xdotool", "mousemove 240 180 mousedown 1").WaitForExit();
+                Process.Start("xdotool", $"mousemove {Window.ClientBounds.Center.X} {Window.ClientBounds.Center.Y} mousedown 1").WaitForExit();
             if (frame == 5 || frame == 25)
                 Process.Start("xdotool", "mouseup 1").WaitForExit();
             base.Update(gameTime);
